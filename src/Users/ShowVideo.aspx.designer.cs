@@ -1,0 +1,7 @@
+namespace MiraTro.Users
+{
+    public partial class ShowVideo
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl sampleMovie;
+    }
+}

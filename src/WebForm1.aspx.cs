@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Xml;
+using MiraTro.Data_objects;
+using System.Xml.Xsl;
+
+namespace MiraTro
+{
+    public partial class WebForm1 : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            getCharlas();
+            getCursos();
+            LeerXML();
+        }
+
+        public void LeerXML()
+        {
+            int cont = 0;
+            string pathLink = "http://www.blog-feed.example/blog/syndication.axd";
+            string pathXsl = Server.MapPath("uploads/rssTransform.xsl");
+            XmlDocument xml = new XmlDocument();
+            xml.XmlResolver = null;
+            xml.Load(pathLink);
+            XslCompiledTransform xsl = new XslCompiledTransform();
+            xsl.Load(pathXsl);
+
+            XmlNodeList nodesRss = xml.SelectNodes("rss/channel/item");
+
+            foreach (XmlNode itemNode in nodesRss)
+            {
+                cont++;
+                XmlNode node = itemNode.SelectSingleNode("title");
+                string Title = node != null ? node.InnerText : "";
+                node = itemNode.SelectSingleNode("link");
+                string Link = node != null ? node.InnerText : "";
+
+                if (cont == 1)
+                {
+                    HyperLink1.Visible = true;
+                    HyperLink1.Text = Title;
+                    HyperLink1.NavigateUrl = Link;
+                }
+                if (cont == 2)
+                {
+                    HyperLink2.Visible = true;
+                    HyperLink2.Text = Title;
+                    HyperLink2.NavigateUrl = Link;
+                }
+                if (cont == 3)
+                {
+                    HyperLink3.Visible = true;
+                    HyperLink3.Text = Title;
+                    HyperLink3.NavigateUrl = Link;
+                }
+                if (cont == 4)
+                {
+                    HyperLink4.Visible = true;
+                    HyperLink4.Text = Title;
+                    HyperLink4.NavigateUrl = Link;
+                }
+                if (cont == 5)
+                {
+                    HyperLink5.Visible = true;
+                    HyperLink5.Text = Title;
+                    HyperLink5.NavigateUrl = Link;
+                }
+                if (cont == 6)
+                {
+                    HyperLink6.Visible = true;
+                    HyperLink6.Text = Title;
+                    HyperLink6.NavigateUrl = Link;
+                }
+                if (cont == 7)
+                {
+                    HyperLink7.Visible = true;
+                    HyperLink7.Text = Title;
+                    HyperLink7.NavigateUrl = Link;
+                }
+            }
+        }
+
+        public void getCharlas()
+        {
+            DataLayer user = new DataLayer();
+            Charlas charlas = new Charlas();
+            List<Charlas> _charla = new List<Charlas>();
+            _charla = user.get_Charlas(charlas);
+
+            DataCharlas.DataSource = _charla.Take(2);
+            DataCharlas.DataBind();
+
+            var _charlaD = from d in _charla
+                           where Convert.ToDateTime(d.vchFecha) > DateTime.Now
+                           select d;
+
+            foreach (Charlas c in _charlaD)
+            {
+                lblDescCharla.Text = c.vchDescripcionCorta.ToString();
+                lblTitCharla.Text = c.vchTitulo;
+            }
+
+        }
+        public void getCursos()
+        {
+            DataLayer user = new DataLayer();
+            Cursos _cursos = new Cursos();
+            DataCursos.DataSource = user.get_Cursos(_cursos);
+
+            DataCursos.DataBind();
+        }
+
+
+        protected void LinkButton2_Click(object sender, EventArgs e)
+        {
+            string idCurso;
+            LinkButton lnk = (LinkButton)sender;
+            idCurso = lnk.CommandArgument;
+            Response.Redirect("Cursos/DetalleCursos.aspx?idCurso=" + idCurso);
+        }
+        protected void LinkButton1_Click(object sender, EventArgs e)
+        {
+            string idCharla;
+            LinkButton lnk = (LinkButton)sender;
+            idCharla = lnk.CommandArgument;
+            Response.Redirect("Charlas/DetalleCharlas.aspx?IdCharla=" + idCharla);
+        }
+    }
+}
