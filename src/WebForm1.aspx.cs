@@ -88,8 +88,8 @@ namespace MiraTro
         public void getCharlas()
         {
             DataLayer user = new DataLayer();
-            Charlas charlas = new Charlas();
-            List<Charlas> _charla = new List<Charlas>();
+            Data_objects.Charlas charlas = new Data_objects.Charlas();
+            List<Data_objects.Charlas> _charla = new List<Data_objects.Charlas>();
             _charla = user.get_Charlas(charlas);
 
             DataCharlas.DataSource = _charla.Take(2);
@@ -99,7 +99,7 @@ namespace MiraTro
                            where Convert.ToDateTime(d.vchFecha) > DateTime.Now
                            select d;
 
-            foreach (Charlas c in _charlaD)
+            foreach (Data_objects.Charlas c in _charlaD)
             {
                 lblDescCharla.Text = c.vchDescripcionCorta.ToString();
                 lblTitCharla.Text = c.vchTitulo;
@@ -109,7 +109,7 @@ namespace MiraTro
         public void getCursos()
         {
             DataLayer user = new DataLayer();
-            Cursos _cursos = new Cursos();
+            Data_objects.Cursos _cursos = new Data_objects.Cursos();
             DataCursos.DataSource = user.get_Cursos(_cursos);
 
             DataCursos.DataBind();

@@ -9,6 +9,8 @@ using System.Web.Services;
 
 namespace MiraTro.Admin
 {
+    using Charlas = MiraTro.Data_objects.Charlas;
+
     /// <summary>
     /// Administrador de charlas
     /// </summary>

@@ -10,6 +10,8 @@ using MiraTro.Data_objects;
 
 namespace MiraTro.Admin
 {
+    using Cursos = MiraTro.Data_objects.Cursos;
+
     /// <summary>
     /// Administrador de cursos
     /// </summary>
@@ -70,12 +72,12 @@ namespace MiraTro.Admin
             if (e.CommandName.Equals("detail"))
             {
                 int idCurso = Convert.ToInt32(grdCursos.DataKeys[rowIndex].Value.ToString());
-                Response.Redirect("Clases.aspx?idCurso=" + idCurso);
+                Response.Redirect("CursosDetalle.aspx?idCurso=" + idCurso);
             }
             if (e.CommandName.Equals("detail"))
             {
                 int idCurso = Convert.ToInt32(grdCursos.DataKeys[rowIndex].Value.ToString());
-                Response.Redirect("Clases.aspx?idCurso=" + idCurso);
+                Response.Redirect("CursosDetalle.aspx?idCurso=" + idCurso);
             }
         }
         /// <summary>

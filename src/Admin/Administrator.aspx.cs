@@ -8,6 +8,9 @@ using MiraTro.Data_objects;
 
 namespace MiraTro.Admin
 {
+    using Charlas = MiraTro.Data_objects.Charlas;
+    using Cursos = MiraTro.Data_objects.Cursos;
+
     public partial class Administrator : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)

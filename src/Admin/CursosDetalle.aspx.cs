@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 namespace MiraTro.Admin
 {
-    public partial class Clases : System.Web.UI.Page
+    public partial class CursosDetalle : System.Web.UI.Page
     {
 
        

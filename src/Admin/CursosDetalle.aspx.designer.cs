@@ -1,6 +1,6 @@
 namespace MiraTro.Admin
 {
-    public partial class Clases
+    public partial class CursosDetalle
     {
         protected global::System.Web.UI.WebControls.HiddenField HideidCurso;
 
