@@ -21,11 +21,11 @@ if [ -z "$(su postgres -c "psql -tAc \"select 1 from pg_database where datname='
   done
 fi
 
-nohup dotnet "$RUN/SqlServer/SqlServer.dll" > "$RUN/sqlserver.log" 2>&1 &
+setsid nohup dotnet "$RUN/SqlServer/SqlServer.dll" > "$RUN/sqlserver.log" 2>&1 &
 echo $! > "$RUN/sqlserver.pid"
-nohup dotnet "$RUN/PayPal/PayPal.dll" > "$RUN/paypal.log" 2>&1 &
+setsid nohup dotnet "$RUN/PayPal/PayPal.dll" > "$RUN/paypal.log" 2>&1 &
 echo $! > "$RUN/paypal.pid"
-nohup fastcgi-mono-server4 /applications=/:"$RAIZ/src" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 &
+setsid nohup fastcgi-mono-server4 /applications=/:"$RAIZ/src" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 sed -e "s#@RAIZ@#$RAIZ#g" -e "s#@RUN@#$RUN#g" scripts/nginx.conf > "$RUN/nginx.conf"
 nginx -c "$RUN/nginx.conf"

@@ -22,7 +22,7 @@ namespace MiraTro
         public void LeerXML()
         {
             int cont = 0;
-            string pathLink = "http://www.blog-feed.example/blog/syndication.axd";
+            string pathLink = System.Configuration.ConfigurationManager.AppSettings["BlogRss"];
             string pathXsl = Server.MapPath("uploads/rssTransform.xsl");
             XmlDocument xml = new XmlDocument();
             xml.XmlResolver = null;
@@ -121,7 +121,7 @@ namespace MiraTro
             string idCurso;
             LinkButton lnk = (LinkButton)sender;
             idCurso = lnk.CommandArgument;
-            Response.Redirect("Cursos/DetalleCursos.aspx?idCurso=" + idCurso);
+            Response.Redirect("Cursos/DetalleCursos.aspx?iCursoId=" + idCurso);
         }
         protected void LinkButton1_Click(object sender, EventArgs e)
         {

@@ -114,7 +114,7 @@ namespace MiraTro.Admin
 
                 foreach (Button b in e.Row.Cells[6].Controls.OfType<Button>())
                 {
-                    if (b.CommandName == "delete")
+                    if (b.CommandName.ToLower() == "delete")
                     {
                         b.Attributes["onclick"] = "if(!confirm('Desear eliminar la charla: " + title + "?')){ return false; };";
 

@@ -26,7 +26,7 @@ namespace MiraTro.Admin
             try
             {
                
-                string url = @"\uploads\Charlas" + NameVideo;
+                string url = @"\uploads\Charlas\" + NameVideo;
                 sampleMovie.Attributes.Add("src", url);
                 sampleMovie.DataBind();
             }

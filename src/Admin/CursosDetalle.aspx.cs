@@ -98,7 +98,7 @@ namespace MiraTro.Admin
                 string id = e.Row.Cells[1].Text;
                 foreach (Button deleteButton in e.Row.Cells[4].Controls.OfType<Button>())
                 {
-                    if (deleteButton.CommandName == "delete")
+                    if (deleteButton.CommandName.ToLower() == "delete")
                     {
                         deleteButton.Attributes["onclick"] = "if(!confirm('Desear eliminar la clase: " + id + "?')){ return false; };";
                     }

@@ -25,6 +25,7 @@ namespace MiraTro.Admin
                     {
                         context.Response.ContentType = "text/plain";
                         context.Response.Write("El formato del archivo no es correcto intente con: mp4, mpg, mpeg, avi y mov");
+                        return;
                     }
                 }
 

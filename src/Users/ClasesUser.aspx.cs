@@ -65,6 +65,7 @@ namespace MiraTro.Users
                 
         protected void DataClases_ItemCommand(object source, DataListCommandEventArgs e)
         {
+            player(Convert.ToString(e.CommandArgument));
             StringBuilder str = new StringBuilder();
 
             str.Append("<script type='text/javascript'>");
@@ -73,7 +74,7 @@ namespace MiraTro.Users
 
             str.Append("</script>");
 
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ModalScript", str.ToString(), false);
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "ModalScript", str.ToString(), false);
         }
 
     }
