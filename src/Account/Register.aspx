@@ -5,17 +5,14 @@
     <div class="form-group">
         <label for="<%= UserName.ClientID %>">Usuario</label>
         <asp:TextBox ID="UserName" runat="server" CssClass="form-control" />
-        <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="UserName" ErrorMessage="El usuario es obligatorio." CssClass="text-danger" />
     </div>
     <div class="form-group">
         <label for="<%= Email.ClientID %>">Correo</label>
         <asp:TextBox ID="Email" runat="server" TextMode="Email" CssClass="form-control" />
-        <asp:RequiredFieldValidator ID="RequiredFieldValidator2" runat="server" ControlToValidate="Email" ErrorMessage="El correo es obligatorio." CssClass="text-danger" />
     </div>
     <div class="form-group">
         <label for="<%= Password.ClientID %>">Contraseña</label>
         <asp:TextBox ID="Password" runat="server" TextMode="Password" CssClass="form-control" />
-        <asp:RequiredFieldValidator ID="RequiredFieldValidator3" runat="server" ControlToValidate="Password" ErrorMessage="La contraseña es obligatoria." CssClass="text-danger" />
     </div>
     <div class="form-group">
         <label for="<%= Telefono.ClientID %>">Teléfono</label>

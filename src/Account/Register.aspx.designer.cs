@@ -4,15 +4,9 @@ namespace MiraTro.Account
     {
         protected global::System.Web.UI.WebControls.TextBox UserName;
 
-        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
-
         protected global::System.Web.UI.WebControls.TextBox Email;
 
-        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
-
         protected global::System.Web.UI.WebControls.TextBox Password;
-
-        protected global::System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator3;
 
         protected global::System.Web.UI.WebControls.TextBox Telefono;
 
