@@ -15,9 +15,12 @@ namespace MiraTro.Admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            getCharlas();
-            getCursos();
-            geUsuarios();
+            if (!IsPostBack)
+            {
+                getCharlas();
+                getCursos();
+                geUsuarios();
+            }
         }
 
         public void geUsuarios() {
@@ -107,6 +110,7 @@ namespace MiraTro.Admin
 
         protected void btnAddCharla_Click(object sender, EventArgs e)
         {
+            controlClearCharlas();
             btnAceptar.Text = "Guardar";
             ModalPopupExtender1.Show();
         }
@@ -251,6 +255,7 @@ namespace MiraTro.Admin
 
         protected void btnAddCrs_Click(object sender, EventArgs e)
         {
+            controlClearCursos();
             btnAceptarCr.Text = "Guardar";
             ModalPopupExtender2.Show();
         }
@@ -283,6 +288,29 @@ namespace MiraTro.Admin
         protected void btnAddCls_Click(object sender, EventArgs e)
         {
             btnAceptarCL.Text = "Guardar";
+            ModalPopupExtender3.Show();
+        }
+
+        protected void grdClases_SelectedIndexChanging(object sender, GridViewSelectEventArgs e)
+        {
+            GridViewRow row = grdClases.Rows[e.NewSelectedIndex];
+            DataLayer db = new DataLayer();
+            Clases oCls = new Clases();
+            oCls.intCursoId = Convert.ToInt32(HiddenField3.Value);
+
+            foreach (Clases item in db.get_Clases(oCls))
+            {
+                if (item.intClaseID == Convert.ToInt32(row.Cells[0].Text))
+                {
+                    HiddenField2.Value = item.intClaseID.ToString();
+                    HiddenField1.Value = item.intCursoId.ToString();
+                    txtTitClase.Text = item.vchTituloClase;
+                    txtDescClase.Text = item.vchDescClase;
+                    txtURLclase.Text = item.vchURLClase;
+                    chkActClase.Checked = item.bitActivo ? true : false;
+                }
+            }
+            btnAceptarCL.Text = "Actualizar";
             ModalPopupExtender3.Show();
         }
 

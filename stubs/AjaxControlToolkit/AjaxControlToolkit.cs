@@ -24,6 +24,11 @@ namespace AjaxControlToolkit
     {
         public int ActiveTabIndex { get; set; }
 
+        protected override HtmlTextWriterTag TagKey
+        {
+            get { return HtmlTextWriterTag.Div; }
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
