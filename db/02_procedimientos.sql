@@ -104,8 +104,7 @@ CREATE FUNCTION stp_get_ClasesbyCurso(intCursoId integer)
 RETURNS TABLE(intClaseID integer, intCursoId integer, vchTituloClase varchar, vchDescClase text,
               vchURLClase varchar, bitActivo boolean, datFalta timestamp)
 LANGUAGE sql AS $$
-    SELECT c.intClaseID, c.intCursoId, c.vchTituloClase, c.vchDescClase, c.vchURLClase, c.bitActivo, c.datFalta
-    FROM clases c WHERE c.intCursoId = stp_get_ClasesbyCurso.intCursoId ORDER BY c.intClaseID
+    SELECT * FROM stp_get_Clases(stp_get_ClasesbyCurso.intCursoId)
 $$;
 
 CREATE FUNCTION stp_insert_Clase(intCursoId integer, vchTituloClase varchar, vchDescClase varchar,
