@@ -99,6 +99,20 @@ namespace MiraTro.Tests
 
             Assert.Matches("_pnlVerPagos\"[^>]*display:block", aviso.Html);
             Assert.Contains("href=\"../Account/Login.aspx\"", aviso.Html);
+            Assert.DoesNotContain("_ImageButton1\"", aviso.Html);
+        }
+
+        [Fact]
+        public async Task InscribirConectadoMuestraElBotonDePayPalAlPrimerClic()
+        {
+            var navegador = await Navegador.Conectado();
+            var id = Curso(BaseDeDatos.Unico("curso"));
+
+            var curso = await navegador.Post(await navegador.Get("/Cursos/DetalleCursos.aspx?iCursoId=" + id), "lnkInscribir");
+
+            Assert.Contains("_ImageButton1\"", curso.Html);
+            var pago = await navegador.Post(curso, "ImageButton1");
+            Assert.Matches("window.open\\('[^']*/BuyPayPal.aspx\\?Costo=250[^']*IntCursoId=" + id + "'", pago.Html);
         }
     }
 }

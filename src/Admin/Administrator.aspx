@@ -124,7 +124,7 @@
                     <asp:Label ID="Label2" runat="server" AssociatedControlID="txtUrl" Text="URL" />
                     <asp:TextBox ID="txtUrl" runat="server" CssClass="form-control" />
                 </div>
-                <div class="checkbox">
+                <div class="form-group">
                     <asp:Label ID="Label1" runat="server" AssociatedControlID="chkActivo" Text="Activa" />
                     <asp:CheckBox ID="chkActivo" runat="server" />
                 </div>
@@ -152,7 +152,7 @@
                     <asp:Label ID="Label9" runat="server" AssociatedControlID="txtCosto" Text="Costo" />
                     <asp:TextBox ID="txtCosto" runat="server" CssClass="form-control" />
                 </div>
-                <div class="checkbox">
+                <div class="form-group">
                     <asp:Label ID="Label10" runat="server" AssociatedControlID="chkCursoActivo" Text="Activo" />
                     <asp:CheckBox ID="chkCursoActivo" runat="server" />
                 </div>
@@ -177,7 +177,7 @@
                     <asp:Label ID="Label14" runat="server" AssociatedControlID="txtURLclase" Text="URL del video" />
                     <asp:TextBox ID="txtURLclase" runat="server" CssClass="form-control" />
                 </div>
-                <div class="checkbox">
+                <div class="form-group">
                     <asp:Label ID="Label15" runat="server" AssociatedControlID="chkActClase" Text="Activa" />
                     <asp:CheckBox ID="chkActClase" runat="server" />
                 </div>
@@ -210,7 +210,7 @@
                     <asp:Label ID="Label20" runat="server" AssociatedControlID="txtMovil" Text="Móvil" />
                     <asp:TextBox ID="txtMovil" runat="server" CssClass="form-control" />
                 </div>
-                <div class="checkbox">
+                <div class="form-group">
                     <asp:Label ID="Label18" runat="server" AssociatedControlID="chkUserActivo" Text="Activo" />
                     <asp:CheckBox ID="chkUserActivo" runat="server" />
                 </div>

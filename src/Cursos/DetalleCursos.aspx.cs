@@ -59,6 +59,8 @@ namespace MiraTro.Cursos
             {
                 ModalPopupExtender2.Show();
             }
+            else
+                Pay();
         }
         private static string PreparePOSTForm(string url)
         {
