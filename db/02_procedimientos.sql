@@ -16,8 +16,7 @@ CREATE FUNCTION stp_getCharlaBy_Id(intCharlaId integer)
 RETURNS TABLE(intCharlaId integer, vchTitulo varchar, vchFecha timestamp, vchDescripcionCorta varchar,
               vchUrl varchar, datFalta timestamp, bitActivo boolean)
 LANGUAGE sql AS $$
-    SELECT c.intCharlaId, c.vchTitulo, c.vchFecha, c.vchDescripcionCorta, c.vchUrl, c.datFalta, c.bitActivo
-    FROM charlas c WHERE c.intCharlaId = stp_getCharlaBy_Id.intCharlaId
+    SELECT * FROM stp_get_Charlas() c WHERE c.intCharlaId = stp_getCharlaBy_Id.intCharlaId
 $$;
 
 CREATE FUNCTION stp_Insert_Charla(vchTitulo varchar, vchFecha timestamp, vchDescripcionCorta varchar,
@@ -58,9 +57,7 @@ CREATE FUNCTION stp_getCursoBy_Id(intCursoId integer)
 RETURNS TABLE(intCursoId integer, vchTitulo varchar, vchDescripcionCorta varchar, vchDescripcion text,
               decCosto numeric, decIva numeric, decCostoTotal numeric, datFalta timestamp, bitActivo boolean)
 LANGUAGE sql AS $$
-    SELECT c.intCursoId, c.vchTitulo, c.vchDescripcionCorta, c.vchDescripcion,
-           c.decCosto, c.decIva, c.decCostoTotal, c.datFalta, c.bitActivo
-    FROM cursos c WHERE c.intCursoId = stp_getCursoBy_Id.intCursoId
+    SELECT * FROM stp_get_Cursos() c WHERE c.intCursoId = stp_getCursoBy_Id.intCursoId
 $$;
 
 CREATE FUNCTION stp_Insert_Curso(vchTitulo varchar, vchDescripcionCorta varchar, vchDescripcion varchar,
@@ -221,9 +218,7 @@ CREATE FUNCTION stp_Select_Usuario_byEmail(vchEmail varchar)
 RETURNS TABLE(intUsuarioId integer, vchUsuario varchar, vchEmail varchar, vchContrasena varchar,
               vchTelefono varchar, vchMovil varchar, bitActivo boolean, datFalta timestamp, bitAdministrador boolean)
 LANGUAGE sql AS $$
-    SELECT u.intUsuarioId, u.vchUsuario, u.vchEmail, u.vchContrasena, u.vchTelefono, u.vchMovil,
-           u.bitActivo, u.datFalta, u.bitAdministrador
-    FROM usuarios u WHERE u.vchEmail = stp_Select_Usuario_byEmail.vchEmail ORDER BY u.intUsuarioId
+    SELECT * FROM stp_Select_Usuarios() u WHERE u.vchEmail = stp_Select_Usuario_byEmail.vchEmail ORDER BY u.intUsuarioId
 $$;
 
 CREATE FUNCTION stp_Select_Usuario_byUser(vchUser varchar)
@@ -246,9 +241,7 @@ CREATE FUNCTION stp_Select_RelUsuCur(intUsuario integer)
 RETURNS TABLE(intCursoId integer, vchTitulo varchar, vchDescripcionCorta varchar, vchDescripcion text,
               decCosto numeric, decIva numeric, decCostoTotal numeric, datFalta timestamp, bitActivo boolean)
 LANGUAGE sql AS $$
-    SELECT c.intCursoId, c.vchTitulo, c.vchDescripcionCorta, c.vchDescripcion,
-           c.decCosto, c.decIva, c.decCostoTotal, c.datFalta, c.bitActivo
-    FROM cursos c JOIN rel_usuario_curso r ON r.intCursoId = c.intCursoId
+    SELECT c.* FROM stp_get_Cursos() c JOIN rel_usuario_curso r ON r.intCursoId = c.intCursoId
     WHERE r.intUsuarioId = intUsuario ORDER BY c.intCursoId
 $$;
 
@@ -256,9 +249,7 @@ CREATE FUNCTION stp_Select_CurNotUsu(intUsuario integer)
 RETURNS TABLE(intCursoId integer, vchTitulo varchar, vchDescripcionCorta varchar, vchDescripcion text,
               decCosto numeric, decIva numeric, decCostoTotal numeric, datFalta timestamp, bitActivo boolean)
 LANGUAGE sql AS $$
-    SELECT c.intCursoId, c.vchTitulo, c.vchDescripcionCorta, c.vchDescripcion,
-           c.decCosto, c.decIva, c.decCostoTotal, c.datFalta, c.bitActivo
-    FROM cursos c
+    SELECT * FROM stp_get_Cursos() c
     WHERE NOT EXISTS (SELECT 1 FROM rel_usuario_curso r
                       WHERE r.intCursoId = c.intCursoId AND r.intUsuarioId = intUsuario)
     ORDER BY c.intCursoId
