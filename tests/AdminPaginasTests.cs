@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 
 namespace MiraTro.Tests
 {
+    [Collection("Catalogo")]
     public class AdminPaginasTests
     {
         private static string Fila(Pagina p, string texto) =>

@@ -2,6 +2,7 @@ using System.Text.RegularExpressions;
 
 namespace MiraTro.Tests
 {
+    [Collection("Catalogo")]
     public class AdministradorTests
     {
         private const string Admin = "/Admin/Administrator.aspx";

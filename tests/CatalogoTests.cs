@@ -2,6 +2,9 @@ using System.Text.RegularExpressions;
 
 namespace MiraTro.Tests
 {
+    // Pages that rebind their lists on every load lose a row's click when another test deletes a row
+    // meanwhile, so the tests that delete charlas or cursos and those that click rows in lists run apart.
+    [Collection("Catalogo")]
     public class CatalogoTests
     {
         // The postback name of the LinkButton that reads `texto`.
