@@ -57,6 +57,7 @@ namespace MiraTro.Data_objects
                 command.Parameters.Add("@vchDescripcionCorta", SqlDbType.VarChar);
                 command.Parameters.Add("@vchUrl", SqlDbType.VarChar);
                 command.Parameters.Add("@bitActivo", SqlDbType.Bit);
+                conn.Open();
                 foreach (Charlas oCharla in lstCharlas)
                 {
                     command.Parameters["@vchTitulo"].Value = oCharla.vchTitulo;
@@ -64,11 +65,10 @@ namespace MiraTro.Data_objects
                     command.Parameters["@vchDescripcionCorta"].Value = oCharla.vchDescripcionCorta;
                     command.Parameters["@vchUrl"].Value = oCharla.vchUrl;
                     command.Parameters["@bitActivo"].Value = oCharla.bitActivo;                    
-                }
-                conn.Open();
-                if (command.ExecuteNonQuery() > 0)
-                {
-                    objError.bitError = false;
+                    if (command.ExecuteNonQuery() > 0)
+                    {
+                        objError.bitError = false;
+                    }
                 }
                 conn.Close();
                 return objError;                    
@@ -184,12 +184,12 @@ namespace MiraTro.Data_objects
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;
                 command.Parameters.Add("@intCharlaId", SqlDbType.Int);
+                conn.Open();
                 foreach (Charlas objCharlas in lstCharlas)
                 {
                     command.Parameters["@intCharlaId"].Value = objCharlas.intCharlaId;                    
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -219,6 +219,7 @@ namespace MiraTro.Data_objects
                 command.Parameters.Add("@vchDescripcionCorta", SqlDbType.VarChar);
                 command.Parameters.Add("@vchUrl", SqlDbType.VarChar);
                 command.Parameters.Add("@bitActivo", SqlDbType.Bit);
+                conn.Open();
                 foreach (Charlas oCharla in lstCharlas)
                 {
                     command.Parameters["@intCharlaId"].Value = oCharla.intCharlaId;
@@ -227,9 +228,8 @@ namespace MiraTro.Data_objects
                     command.Parameters["@vchDescripcionCorta"].Value = oCharla.vchDescripcionCorta;
                     command.Parameters["@vchUrl"].Value = oCharla.vchUrl;
                     command.Parameters["@bitActivo"].Value = oCharla.bitActivo;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -254,12 +254,12 @@ namespace MiraTro.Data_objects
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;
                 command.Parameters.Add("@intCursoId", SqlDbType.Int);
+                conn.Open();
                 foreach (Cursos objCur in lstCursos)
                 {
                     command.Parameters["@intCursoId"].Value = objCur.intCursoId;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -285,12 +285,12 @@ namespace MiraTro.Data_objects
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;
                 command.Parameters.Add("@intClaseID", SqlDbType.Int);
+                conn.Open();
                 foreach (Clases objClases in lstCursos)
                 {
                     command.Parameters["@intClaseID"].Value = objClases.intClaseID;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -321,6 +321,7 @@ namespace MiraTro.Data_objects
                 command.Parameters.Add("@vchDescripcion", SqlDbType.VarChar);
                 command.Parameters.Add("@decCosto", SqlDbType.Decimal);
                 command.Parameters.Add("@bitActivo", SqlDbType.Bit);
+                conn.Open();
                 foreach (Cursos objCurso in lstCursos)
                 {
                     command.Parameters["@intCursoId"].Value = objCurso.intCursoId;
@@ -329,9 +330,8 @@ namespace MiraTro.Data_objects
                     command.Parameters["@vchDescripcion"].Value = objCurso.vchDescripcion;
                     command.Parameters["@decCosto"].Value = objCurso.decCosto;                    
                     command.Parameters["@bitActivo"].Value = objCurso.bitActivo;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -360,6 +360,7 @@ namespace MiraTro.Data_objects
                 command.Parameters.Add("@vchDescripcion", SqlDbType.VarChar);
                 command.Parameters.Add("@decCosto", SqlDbType.Decimal);
                 command.Parameters.Add("@bitActivo", SqlDbType.Bit);
+                conn.Open();
                 foreach (Cursos oCurso in lstCursos)
                 {
                     command.Parameters["@vchTitulo"].Value = oCurso.vchTitulo;
@@ -367,11 +368,10 @@ namespace MiraTro.Data_objects
                     command.Parameters["@vchDescripcion"].Value = oCurso.vchDescripcion;
                     command.Parameters["@decCosto"].Value = oCurso.decCosto;                    
                     command.Parameters["@bitActivo"].Value = oCurso.bitActivo;
-                }
-                conn.Open();
-                if (command.ExecuteNonQuery() > 0)
-                {
-                    objError.bitError = false;
+                    if (command.ExecuteNonQuery() > 0)
+                    {
+                        objError.bitError = false;
+                    }
                 }
                 conn.Close();
             }
@@ -401,6 +401,7 @@ namespace MiraTro.Data_objects
                 command.Parameters.Add("@vchDescClase", SqlDbType.VarChar);
                 command.Parameters.Add("@vchURLClase", SqlDbType.VarChar);
                 command.Parameters.Add("@bitActivo", SqlDbType.Bit);
+                conn.Open();
                 foreach (Clases objclases in lstClases)
                 {
                     command.Parameters["@intCursoId"].Value = objclases.intCursoId;
@@ -408,11 +409,10 @@ namespace MiraTro.Data_objects
                     command.Parameters["@vchDescClase"].Value = objclases.vchDescClase;
                     command.Parameters["@vchURLClase"].Value = objclases.vchURLClase;
                     command.Parameters["@bitActivo"].Value = objclases.bitActivo;
-                }
-                conn.Open();
-                if (command.ExecuteNonQuery() > 0)
-                {
-                    objError.bitError = false;
+                    if (command.ExecuteNonQuery() > 0)
+                    {
+                        objError.bitError = false;
+                    }
                 }
                 conn.Close();
             }
@@ -439,16 +439,17 @@ namespace MiraTro.Data_objects
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;
                
+                conn.Open();
                 foreach (Clases objclases in lstClases)
                 {
+                    command.Parameters.Clear();
                     command.Parameters.Add("@intClaseID", SqlDbType.Int).Value = objclases.intClaseID;
                     command.Parameters.Add("@vchTituloClase", SqlDbType.VarChar).Value = objclases.vchTituloClase;
                     command.Parameters.Add("@vchDescClase", SqlDbType.VarChar).Value = objclases.vchDescClase;
                     command.Parameters.Add("@vchURLClase", SqlDbType.VarChar).Value = objclases.vchURLClase;
                     command.Parameters.Add("@bitActivo", SqlDbType.Bit).Value = objclases.bitActivo;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -532,8 +533,10 @@ namespace MiraTro.Data_objects
                 command.CommandText = strsql;
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn; 
+                conn.Open();
                 foreach (Pagos objPagos in lstPagos)
                 {
+                    command.Parameters.Clear();
                     command.Parameters.Add("@vchUsuario", SqlDbType.VarChar).Value = objPagos.vchUsuario;
                     command.Parameters.Add("@intUsuarioId", SqlDbType.Int).Value = objPagos.intUsuarioId;
                     command.Parameters.Add("@vchFolioPayPal", SqlDbType.VarChar).Value = objPagos.vchFolioPayPal;
@@ -545,11 +548,10 @@ namespace MiraTro.Data_objects
                     command.Parameters.Add("@vchEstatusPago", SqlDbType.VarChar).Value = objPagos.vchEstatusPago;
                     command.Parameters.Add("@vchMetodoPago", SqlDbType.VarChar).Value = objPagos.vchMetodoPago;
                     command.Parameters.Add("@vchCurso", SqlDbType.VarChar).Value = objPagos.vchCurso;
-                }
-                conn.Open();
-                if (command.ExecuteNonQuery() > 0)
-                {
-                    objError.bitError = false;
+                    if (command.ExecuteNonQuery() > 0)
+                    {
+                        objError.bitError = false;
+                    }
                 }
                 conn.Close();
             }
@@ -673,12 +675,13 @@ namespace MiraTro.Data_objects
                 command.CommandText = strsql;
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;                
+                conn.Open();
                 foreach (Pagos pago in lstPagos)
                 {
+                    command.Parameters.Clear();
                     command.Parameters.Add("@intPagoID", SqlDbType.VarChar).Value = pago.intPagoID;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -702,14 +705,15 @@ namespace MiraTro.Data_objects
                 command.CommandText = strsql;
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;
+                conn.Open();
                 foreach (Pagos pago in lstPagos)
                 {
+                    command.Parameters.Clear();
                     command.Parameters.Add("@intPagoID", SqlDbType.VarChar).Value = pago.intPagoID;
                     command.Parameters.Add("@intUsuario", SqlDbType.VarChar).Value = pago.intUsuarioId;
                     command.Parameters.Add("@intCursoID", SqlDbType.VarChar).Value = pago.intCursoId;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
@@ -734,19 +738,20 @@ namespace MiraTro.Data_objects
                 command.CommandText = strsql;
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;
+                conn.Open();
                 foreach (Usuarios objUsuarios in lstUsuarios)
                 {
+                    command.Parameters.Clear();
                     command.Parameters.Add("@vchUsuario", SqlDbType.VarChar).Value=objUsuarios.vchUsuario;
                     command.Parameters.Add("@vchEmail", SqlDbType.VarChar).Value = objUsuarios.vchEmail;
                     command.Parameters.Add("@vchContrasena", SqlDbType.VarChar).Value = objUsuarios.vchContrasena;
                     command.Parameters.Add("@vchTelefono", SqlDbType.VarChar).Value = objUsuarios.vchTelefono;
                     command.Parameters.Add("@vchMovil", SqlDbType.VarChar).Value = objUsuarios.vchMovil;
                     command.Parameters.Add("@bitActivo", SqlDbType.Bit).Value = true;
-                }
-                conn.Open();
-                if (command.ExecuteNonQuery() > 0)
-                {
-                    objError.bitError = false;
+                    if (command.ExecuteNonQuery() > 0)
+                    {
+                        objError.bitError = false;
+                    }
                 }
                 conn.Close();
             }
@@ -771,8 +776,10 @@ namespace MiraTro.Data_objects
                 command.CommandText = strsql;
                 command.CommandType = CommandType.StoredProcedure;
                 command.Connection = conn;
+                conn.Open();
                 foreach (Usuarios objUsuarios in lstUsuarios)
                 {
+                    command.Parameters.Clear();
                     command.Parameters.Add("@vchUsuario", SqlDbType.VarChar).Value = objUsuarios.vchUsuario;
                     command.Parameters.Add("@intUsuarioId", SqlDbType.Int).Value = objUsuarios.intUsuarioId;
                     command.Parameters.Add("@vchEmail", SqlDbType.VarChar).Value = objUsuarios.vchEmail;
@@ -780,9 +787,8 @@ namespace MiraTro.Data_objects
                     command.Parameters.Add("@vchTelefono", SqlDbType.VarChar).Value = objUsuarios.vchTelefono;
                     command.Parameters.Add("@vchMovil", SqlDbType.VarChar).Value = objUsuarios.vchMovil;
                     command.Parameters.Add("@bitActivo", SqlDbType.Bit).Value = objUsuarios.bitActivo;
+                    command.ExecuteNonQuery();
                 }
-                conn.Open();
-                command.ExecuteNonQuery();
                 objError.bitError = false;
                 conn.Close();
             }
