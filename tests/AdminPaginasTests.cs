@@ -44,9 +44,9 @@ namespace MiraTro.Tests
         {
             var nav = await Navegador.Conectado();
             var titulo = BaseDeDatos.Unico("curso");
-            await nav.MetodoDePagina("/Admin/AdminCursos.aspx", "SaveCurso", $"{{\"txtTitCurso\":\"{titulo}\",\"txtDesc\":\"larga\",\"txtCosto\":\"150\"}}");
+            await nav.MetodoDePagina("/Admin/AdminCursos.aspx", "SaveCurso", $"{{\"txtTitCurso\":\"{titulo}\",\"txtDesc\":\"larga\",\"txtCosto\":\"150.50\"}}");
             var lista = await nav.Get("/Admin/AdminCursos.aspx");
-            Assert.Contains("<td>150</td><td>24</td><td>174</td>", Fila(lista, titulo));
+            Assert.Contains("<td>150.50</td><td>24.08</td><td>174.58</td>", Fila(lista, titulo));
 
             var detalle = await nav.Post(lista, Boton(lista, titulo, "btnDetalle"));
             Assert.Equal(titulo, detalle.Valor("txtModTitulo"));

@@ -81,15 +81,15 @@ namespace MiraTro.Tests
             var p = await nav.Post(await nav.Get(Admin), "btnAddCrs");
             Assert.True(Abierto(p, "PanelCursos"));
             var titulo = BaseDeDatos.Unico("curso");
-            p = await nav.Post(p, "btnAceptarCr", new() { ["txtTitCurso"] = titulo, ["txtDesCurCorta"] = "corta", ["txtDesc"] = "larga", ["txtCosto"] = "100" });
+            p = await nav.Post(p, "btnAceptarCr", new() { ["txtTitCurso"] = titulo, ["txtDesCurCorta"] = "corta", ["txtDesc"] = "larga", ["txtCosto"] = "100.50" });
             Assert.False(Abierto(p, "PanelCursos"));
-            Assert.Equal(new[] { "100", "16", "116" }, Celdas(p, "grdCursos", titulo)[3..6]);
+            Assert.Equal(new[] { "100.50", "16.08", "116.58" }, Celdas(p, "grdCursos", titulo)[3..6]);
 
             p = await nav.Post(p, Boton(p, "grdCursos", titulo, "imgBtnSelect"));
             Assert.True(Abierto(p, "PanelCursos"));
-            Assert.Equal("100", p.Valor("txtCosto"));
-            p = await nav.Post(p, "btnAceptarCr", new() { ["txtCosto"] = "250" });
-            Assert.Equal(new[] { "250", "40", "290" }, Celdas(p, "grdCursos", titulo)[3..6]);
+            Assert.Equal("100.50", p.Valor("txtCosto"));
+            p = await nav.Post(p, "btnAceptarCr", new() { ["txtCosto"] = "250.25" });
+            Assert.Equal(new[] { "250.25", "40.04", "290.29" }, Celdas(p, "grdCursos", titulo)[3..6]);
 
             var nuevo = await nav.Post(p, "btnAddCrs");
             Assert.Equal("", nuevo.Valor("txtTitCurso"));

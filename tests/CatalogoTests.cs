@@ -72,7 +72,7 @@ namespace MiraTro.Tests
 
             Assert.EndsWith("/Cursos/DetalleCursos.aspx?iCursoId=" + id, detalle.Url);
             Assert.Equal(titulo, detalle.Texto("lblTitulo"));
-            Assert.Equal("250", detalle.Texto("lblCosto"));
+            Assert.Equal("250.00", detalle.Texto("lblCosto"));
         }
 
         [Fact]

@@ -6,7 +6,7 @@ namespace MiraTro.Tests
     {
         private static int Curso(string titulo)
         {
-            BaseDeDatos.Ejecutar("select stp_Insert_Curso($1, 'corta', 'larga', 150, true)", titulo);
+            BaseDeDatos.Ejecutar("select stp_Insert_Curso($1, 'corta', 'larga', 150.50, true)", titulo);
             return Convert.ToInt32(BaseDeDatos.Ejecutar("select intCursoId from cursos where vchTitulo = $1", titulo));
         }
 
@@ -36,7 +36,7 @@ namespace MiraTro.Tests
             var p = await nav.Get($"/Buy/BuyPayPal.aspx?Costo=1&Producto={Uri.EscapeDataString(titulo)}&IntCursoId={curso}", seguir: false);
 
             Assert.Equal(System.Net.HttpStatusCode.Redirect, p.Estado);
-            Assert.Contains("&amount=150&", p.Location);
+            Assert.Contains("&amount=150.50&", p.Location);
             Assert.Contains("&item_number=" + curso + "&", p.Location);
             Assert.Contains("&custom=" + Usuario(usuario) + "&", p.Location);
         }
@@ -48,7 +48,7 @@ namespace MiraTro.Tests
             var nav = await Navegador.Conectado(usuario);
             var titulo = BaseDeDatos.Unico("curso");
             var tx = Guid.NewGuid().ToString("N");
-            await Pagada(tx, "150.00", Usuario(usuario), Curso(titulo), titulo);
+            await Pagada(tx, "150.50", Usuario(usuario), Curso(titulo), titulo);
 
             Assert.Contains(">" + tx + "<", (await nav.Get("/Buy/PaySusses.aspx?tx=" + tx)).Html);
             var pagos = await nav.Get("/Admin/AdminPagos.aspx");

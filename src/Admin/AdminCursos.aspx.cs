@@ -51,7 +51,7 @@ namespace MiraTro.Admin
             Errores oError = new Errores();
             oCurso.vchTitulo = txtTitCurso;
             oCurso.vchDescripcion = txtDesc;
-            oCurso.decCosto =Convert.ToInt32(txtCosto);
+            oCurso.decCosto =Convert.ToDecimal(txtCosto);
             oCurso.bitActivo = true;
             lst.Add(oCurso);
             oError = DL.insertCurso(lst);

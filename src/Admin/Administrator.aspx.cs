@@ -218,7 +218,7 @@ namespace MiraTro.Admin
                 oCur.vchTitulo = txtTitCurso.Text;
                 oCur.vchDescripcionCorta = txtDesCurCorta.Text;
                 oCur.vchDescripcion = txtDesc.Text;
-                oCur.decCosto = Convert.ToInt32(txtCosto.Text);
+                oCur.decCosto = Convert.ToDecimal(txtCosto.Text);
                 oCur.bitActivo = chkCursoActivo.Checked ? true : false;
                 lstCursos.Add(oCur);
                 oErr = db.insertCurso(lstCursos);
@@ -241,7 +241,7 @@ namespace MiraTro.Admin
                 oCur.vchTitulo = txtTitCurso.Text;
                 oCur.vchDescripcionCorta = txtDesCurCorta.Text;
                 oCur.vchDescripcion = txtDesc.Text;
-                oCur.decCosto = Convert.ToInt32(txtCosto.Text);
+                oCur.decCosto = Convert.ToDecimal(txtCosto.Text);
                 oCur.bitActivo = chkCursoActivo.Checked ? true : false;
                 lstCursos.Add(oCur);
                 oErr = db.UpdateCursos(lstCursos);

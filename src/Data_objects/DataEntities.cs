@@ -84,9 +84,9 @@ namespace MiraTro.Data_objects
         public string vchTitulo { get; set; }
         public string vchDescripcionCorta { get; set; }
         public string vchDescripcion { get; set; }
-        public int decCosto { get; set; }
-        public int decIva { get; set; }
-        public int decCostoTotal { get; set; }
+        public decimal decCosto { get; set; }
+        public decimal decIva { get; set; }
+        public decimal decCostoTotal { get; set; }
         public string datFalta { get; set; }
         public bool bitActivo { get; set; }
     }

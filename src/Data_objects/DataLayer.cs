@@ -99,9 +99,9 @@ namespace MiraTro.Data_objects
                 ocursos.vchTitulo = res[1] is DBNull ? "" : Convert.ToString(res[1]);
                 ocursos.vchDescripcionCorta = res[2] is DBNull ? "" : Convert.ToString(res[2]);
                 ocursos.vchDescripcion = res[3] is DBNull ? "" : Convert.ToString(res[3]);
-                ocursos.decCosto = res[4] is DBNull ? 0 : Convert.ToInt32(res[4]);
-                ocursos.decIva = res[5] is DBNull ? 0 : Convert.ToInt32(res[5]);
-                ocursos.decCostoTotal = res[6] is DBNull ? 0 : Convert.ToInt32(res[6]);
+                ocursos.decCosto = res[4] is DBNull ? 0 : Convert.ToDecimal(res[4]);
+                ocursos.decIva = res[5] is DBNull ? 0 : Convert.ToDecimal(res[5]);
+                ocursos.decCostoTotal = res[6] is DBNull ? 0 : Convert.ToDecimal(res[6]);
                 ocursos.datFalta = res[7] is DBNull ? "" : Convert.ToString(res[7]);                
                 ocursos.bitActivo = (res[8] is DBNull) ? false : Convert.ToBoolean(res[8]);
                 lstCursos.Add(ocursos);
@@ -163,7 +163,7 @@ namespace MiraTro.Data_objects
                 objCurso.vchTitulo = res[1] is DBNull ? "" : Convert.ToString(res[1]);
                 objCurso.vchDescripcionCorta = res[2] is DBNull ? "" : Convert.ToString(res[2]);
                 objCurso.vchDescripcion = res[3] is DBNull ? "" : Convert.ToString(res[3]);
-                objCurso.decCosto = res[4] is DBNull ? 0 : Convert.ToInt32(res[4]);
+                objCurso.decCosto = res[4] is DBNull ? 0 : Convert.ToDecimal(res[4]);
                 objCurso.bitActivo = (res[8] is DBNull) ? false : Convert.ToBoolean(res[8]);
                 lstCursos.Add(objCurso);
             }
