@@ -193,12 +193,13 @@ RETURNS void LANGUAGE sql AS $$
     VALUES (vchUsuario, vchEmail, vchContrasena, vchTelefono, vchMovil, bitActivo)
 $$;
 
+-- Una contraseña vacía deja la que ya estaba guardada
 CREATE FUNCTION stp_Update_Usuario(vchUsuario varchar, intUsuarioId integer, vchEmail varchar,
                                    vchContrasena varchar, vchTelefono varchar, vchMovil varchar, bitActivo boolean)
 RETURNS void LANGUAGE sql AS $$
     UPDATE usuarios SET vchUsuario = stp_Update_Usuario.vchUsuario,
                         vchEmail = stp_Update_Usuario.vchEmail,
-                        vchContrasena = stp_Update_Usuario.vchContrasena,
+                        vchContrasena = COALESCE(NULLIF(stp_Update_Usuario.vchContrasena, ''), usuarios.vchContrasena),
                         vchTelefono = stp_Update_Usuario.vchTelefono,
                         vchMovil = stp_Update_Usuario.vchMovil,
                         bitActivo = stp_Update_Usuario.bitActivo

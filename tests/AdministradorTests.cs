@@ -134,11 +134,15 @@ namespace MiraTro.Tests
             p = await nav.Post(p, Boton(p, "grdUsers", usuario, "imgBtnEditUsu"));
             Assert.True(Abierto(p, "panelUsuario"));
             Assert.Equal(usuario, p.Valor("txtUsuario"));
-            Assert.Equal("secreto", p.Valor("txtContrasena"));
+            Assert.Equal("", p.Valor("txtContrasena"));
             p = await nav.Post(p, "btnAceptUsu", new() { ["TxtTelefono"] = "5551234567" });
             Assert.False(Abierto(p, "panelUsuario"));
             Assert.Equal("5551234567", Celdas(p, "grdUsers", usuario)[3]);
-            Assert.Equal("secreto", BaseDeDatos.Ejecutar("select vchContrasena from usuarios where vchUsuario = $1", usuario));
+            Assert.EndsWith("/Users/User.aspx", (await CuentasTests.Entrar(new Navegador(), usuario, "secreto")).Url);
+
+            p = await nav.Post(p, Boton(p, "grdUsers", usuario, "imgBtnEditUsu"));
+            await nav.Post(p, "btnAceptUsu", new() { ["txtContrasena"] = "otra" });
+            Assert.EndsWith("/Users/User.aspx", (await CuentasTests.Entrar(new Navegador(), usuario, "otra")).Url);
         }
 
         [Fact]

@@ -4,7 +4,7 @@ namespace MiraTro.Tests
     {
         private static string Correo(string usuario) => usuario.Replace(" ", "") + "@correo.example";
 
-        private static async Task<Pagina> Entrar(Navegador navegador, string usuario, string contrasena = "clave1") =>
+        internal static async Task<Pagina> Entrar(Navegador navegador, string usuario, string contrasena = "clave1") =>
             await navegador.Post(await navegador.Get("/Account/Login.aspx"), "Button1", new() { ["UserName"] = usuario, ["Password"] = contrasena });
 
         private static async Task<Pagina> Registrar(Navegador navegador, string usuario) =>
@@ -24,6 +24,7 @@ namespace MiraTro.Tests
             Assert.EndsWith("/Account/Login.aspx", (await Registrar(navegador, usuario)).Url);
             Assert.EndsWith("/Users/User.aspx", (await Entrar(navegador, porCorreo ? Correo(usuario) : usuario)).Url);
             Assert.Equal("5550002", BaseDeDatos.Ejecutar("select vchMovil from usuarios where vchUsuario = $1", usuario));
+            Assert.DoesNotContain("clave1", (string)BaseDeDatos.Ejecutar("select vchContrasena from usuarios where vchUsuario = $1", usuario));
         }
 
         [Fact]

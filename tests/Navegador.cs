@@ -43,13 +43,13 @@ namespace MiraTro.Tests
             cliente = new HttpClient(manejador) { BaseAddress = new Uri(Sitio) };
         }
 
-        // A new user (through stp_Insert_Usuario) logged in through Account/Login.aspx.
+        // A new user registered through Account/Register.aspx and logged in through Account/Login.aspx.
         public static async Task<Navegador> Conectado(string usuario = null)
         {
             usuario = usuario ?? BaseDeDatos.Unico("usuario");
-            BaseDeDatos.Ejecutar("select stp_Insert_Usuario(vchUsuario => $1, vchEmail => $2, vchContrasena => 'secreto', vchTelefono => '', vchMovil => '', bitActivo => true)",
-                usuario, usuario.Replace(" ", "") + "@correo.example");
             var navegador = new Navegador();
+            var registro = await navegador.Get("/Account/Register.aspx");
+            await navegador.Post(registro, "btnRegistrar", new Dictionary<string, string> { ["UserName"] = usuario, ["Email"] = usuario.Replace(" ", "") + "@correo.example", ["Password"] = "secreto" });
             var login = await navegador.Get("/Account/Login.aspx");
             var pagina = await navegador.Post(login, "Button1", new Dictionary<string, string> { ["UserName"] = usuario, ["Password"] = "secreto" });
             Assert.EndsWith("/Users/User.aspx", pagina.Url);

@@ -30,7 +30,7 @@ namespace MiraTro.Account
                 foreach (Usuarios u in lstUser)
                 {
                     oUser = u;
-                    if (oUser.vchContrasena == Password.Text)
+                    if (Contrasenas.Verifica(Password.Text, oUser.vchContrasena))
                     {
                         FormsAuthentication.SetAuthCookie(UserName.Text, true);
                         Session["idUsuario"] = oUser.intUsuarioId;
@@ -56,10 +56,12 @@ namespace MiraTro.Account
                     foreach (Usuarios u in lstUser)
                     {
                         oUser = u;
-                        if (oUser.vchContrasena == Password.Text)
+                        if (Contrasenas.Verifica(Password.Text, oUser.vchContrasena))
                         {
                             FormsAuthentication.SetAuthCookie(UserName.Text, true);
                             Session["idUsuario"] = oUser.intUsuarioId;
+                            Session["vchUsuario"] = oUser.vchUsuario;
+                            Session["bitAdministrador"] = oUser.bitAdministrador;
                             if (Session["Page"] == null)
                                 Response.Redirect("~/Users/User.aspx");
                             else

@@ -22,7 +22,7 @@ namespace MiraTro.Account
             Usuarios oUser = new Usuarios();
             oUser.vchUsuario = UserName.Text;
             oUser.vchEmail = Email.Text;
-            oUser.vchContrasena = Password.Text;
+            oUser.vchContrasena = Contrasenas.Hash(Password.Text);
             oUser.vchTelefono = Telefono.Text;
             oUser.vchMovil = Movil.Text;
             List<Usuarios> lstUser = new List<Usuarios>();

@@ -401,7 +401,7 @@ namespace MiraTro.Admin
             {
                 txtUsuario.Text = item.vchUsuario;
                 txtEmail.Text = item.vchEmail;
-                txtContrasena.Text = item.vchContrasena;
+                txtContrasena.Text = String.Empty;
                 TxtTelefono.Text = item.vchTelefono;
                 txtMovil.Text = item.vchMovil;
                 chkUserActivo.Checked = item.bitActivo ? true : false;
@@ -420,7 +420,7 @@ namespace MiraTro.Admin
             oUsu.intUsuarioId = Convert.ToInt32(HiddenField4.Value);
             oUsu.vchUsuario = txtUsuario.Text;
             oUsu.vchEmail = txtEmail.Text;
-            oUsu.vchContrasena = txtContrasena.Text;
+            oUsu.vchContrasena = txtContrasena.Text == String.Empty ? String.Empty : Contrasenas.Hash(txtContrasena.Text);
             oUsu.vchTelefono = TxtTelefono.Text;
             oUsu.vchMovil = txtMovil.Text;
             oUsu.bitActivo = chkUserActivo.Checked ? true : false;

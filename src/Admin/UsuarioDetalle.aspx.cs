@@ -70,7 +70,7 @@ namespace MiraTro.Admin
 
                 txtUsuario.Value = user.vchUsuario;
                 txtEmail.Value = user.vchEmail;
-                txtContrasena.Value = user.vchContrasena;
+                txtContrasena.Value = String.Empty;
                 TxtTelefono.Value = user.vchTelefono;
                 txtMovil.Value = user.vchMovil;
                 chkUserActivo.Checked = user.bitActivo;
