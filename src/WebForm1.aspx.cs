@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Xml;
 using MiraTro.Data_objects;
 using System.Xml.Xsl;
+using System.Net;
 
 namespace MiraTro
 {
@@ -26,7 +27,19 @@ namespace MiraTro
             string pathXsl = Server.MapPath("uploads/rssTransform.xsl");
             XmlDocument xml = new XmlDocument();
             xml.XmlResolver = null;
-            xml.Load(pathLink);
+            try
+            {
+                WebRequest request = WebRequest.Create(pathLink);
+                request.Timeout = 5000;
+                using (WebResponse response = request.GetResponse())
+                {
+                    xml.Load(response.GetResponseStream());
+                }
+            }
+            catch (Exception)
+            {
+                return;
+            }
             XslCompiledTransform xsl = new XslCompiledTransform();
             xsl.Load(pathXsl);
 

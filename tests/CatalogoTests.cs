@@ -20,7 +20,7 @@ namespace MiraTro.Tests
         // Dated far ahead, so that it is the newest charla when the test looks.
         private static int Charla(string titulo)
         {
-            BaseDeDatos.Ejecutar("select stp_Insert_Charla(vchTitulo => $1, vchFecha => $2, vchDescripcionCorta => 'De qué trata', vchUrl => 'abc123', bitActivo => true)",
+            BaseDeDatos.Ejecutar("select stp_Insert_Charla(vchTitulo => $1, vchFecha => $2, vchDescripcionCorta => 'De qué trata', vchUrl => 'www.youtube.com/watch?v=abc123&t=10s', bitActivo => true)",
                 titulo, DateTime.Now.AddYears(7000));
             return (int)BaseDeDatos.Ejecutar("select intCharlaId from charlas where vchTitulo = $1", titulo);
         }
@@ -53,6 +53,10 @@ namespace MiraTro.Tests
                 Assert.Equal("Entrada 1", inicio.Texto("ContentPlaceHolder1_HyperLink1"));
                 Assert.Contains("href=\"http://blog.example/7\"", inicio.Html);
                 Assert.DoesNotContain("Entrada 8", inicio.Html);
+
+                // With the feed unreachable the page still shows the rest.
+                File.Delete(feed);
+                Assert.NotEqual("", Enlace(await new Navegador().Get("/"), curso));
             }
             finally
             {
@@ -88,7 +92,7 @@ namespace MiraTro.Tests
             Assert.EndsWith("/Charlas/DetalleCharlas.aspx?IdCharla=" + id, detalle.Url);
             Assert.Equal(titulo, detalle.Texto("lblTitulo"));
             Assert.Equal("De qué trata", detalle.Texto("lblDescripcion"));
-            Assert.Contains("youtube.com/v/http://abc123", detalle.Texto("divVideo"));
+            Assert.Contains("youtube.com/v/abc123&autoplay", detalle.Texto("divVideo"));
         }
 
         [Fact]

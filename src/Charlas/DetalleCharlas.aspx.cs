@@ -50,7 +50,7 @@ namespace MiraTro.Charlas
                 lblDescripcion.Text = oCharla.vchDescripcionCorta;
                 lblFecha.Text = oCharla.vchFecha;
                 lblTitulo.Text = oCharla.vchTitulo;
-                strResult = "http://" + oCharla.vchUrl;
+                strResult = oCharla.vchUrl;
 
 
 
@@ -59,6 +59,10 @@ namespace MiraTro.Charlas
 
             string sourceUrl = strResult;
 
+            if (sourceUrl.Contains("v="))
+            {
+                sourceUrl = sourceUrl.Substring(sourceUrl.IndexOf("v=") + 2);
+            }
             if (sourceUrl.Contains("&"))
             {
                 sourceUrl = sourceUrl.Substring(0, sourceUrl.LastIndexOf("&"));
@@ -74,7 +78,7 @@ namespace MiraTro.Charlas
             var width = "800px";
             var height = "500px";
 
-            divVideo.InnerHtml = string.Format(str, width, height, sourceUrl);
+            divVideo.InnerHtml = string.Format(str, width, height, HttpUtility.HtmlEncode(sourceUrl));
 
 
 
