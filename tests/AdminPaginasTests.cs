@@ -65,15 +65,21 @@ namespace MiraTro.Tests
         [Fact]
         public async Task UsuarioDetalleInscribeYQuitaUnCurso()
         {
-            var usuario = BaseDeDatos.Unico("usuario");
+            string usuario = BaseDeDatos.Unico("usuario"), otro = BaseDeDatos.Unico("usuario");
+            BaseDeDatos.Ejecutar("select stp_Insert_Usuario($1, '', '', '', '', true)", otro);
             var nav = await Navegador.Conectado(usuario);
             var curso = BaseDeDatos.Unico("curso");
             BaseDeDatos.Ejecutar("select stp_Insert_Curso($1, 'corta', 'larga', 100, true)", curso);
             var id = BaseDeDatos.Ejecutar("select intCursoId from cursos where vchTitulo = $1", curso).ToString();
             var lista = await nav.Get("/Admin/AdminUsuarios.aspx");
+            // A user listed above goes away before the click, which still opens the user clicked.
+            BaseDeDatos.Ejecutar("delete from usuarios where vchUsuario = $1", otro);
 
             var p = await nav.Post(lista, Boton(lista, usuario, "btnDetalle"));
             Assert.Equal(usuario, p.Valor("txtUsuario"));
+            Assert.Equal("", p.Valor("txtContrasena"));
+            foreach (var boton in new[] { "LinkButton1", "LinkButton2" })
+                Assert.Equal(System.Net.HttpStatusCode.OK, (await nav.Post(p, boton)).Estado);
             p = await nav.Post(p, "LinkButton1", new() { ["ListBox1"] = id });
             Assert.Contains(">" + curso + "<", Opciones(p, "ListBox2"));
             Assert.DoesNotContain(">" + curso + "<", Opciones(p, "ListBox1"));
@@ -104,8 +110,11 @@ namespace MiraTro.Tests
             Assert.True(File.Exists(ruta + ".mp4"));
             File.Delete(ruta + ".mp4");
 
-            Assert.Equal("El formato del archivo no es correcto intente con: mp4, mpg, mpeg, avi y mov", await Subir(".txt", "text/plain"));
-            Assert.False(File.Exists(ruta + ".txt"));
+            foreach (var (extension, tipo) in new[] { (".txt", "text/plain"), (".aspx", "video/mp4") })
+            {
+                Assert.Equal("El formato del archivo no es correcto intente con: mp4, mpg, mpeg, avi y mov", await Subir(extension, tipo));
+                Assert.False(File.Exists(ruta + extension));
+            }
         }
     }
 }

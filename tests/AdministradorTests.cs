@@ -44,6 +44,7 @@ namespace MiraTro.Tests
             p = await nav.Post(p, "btnAceptar", new() { ["txtTitulo"] = titulo, ["txtFcharla"] = "15/03/2031", ["txtDescCorta"] = "corta", ["txtUrl"] = "http://video.example/1" });
             Assert.False(Abierto(p, "pnlSeleccionarDatos"));
             Assert.NotEmpty(Celdas(p, "grdCharlas", titulo));
+            Assert.Contains("return false;", Fila(p, "grdCharlas", titulo));
 
             p = await nav.Post(p, Boton(p, "grdCharlas", titulo, "imgBtnSelect"));
             Assert.True(Abierto(p, "pnlSeleccionarDatos"));
@@ -84,6 +85,7 @@ namespace MiraTro.Tests
             p = await nav.Post(p, "btnAceptarCr", new() { ["txtTitCurso"] = titulo, ["txtDesCurCorta"] = "corta", ["txtDesc"] = "larga", ["txtCosto"] = "100.50" });
             Assert.False(Abierto(p, "PanelCursos"));
             Assert.Equal(new[] { "100.50", "16.08", "116.58" }, Celdas(p, "grdCursos", titulo)[3..6]);
+            Assert.Contains("return false;", Fila(p, "grdCursos", titulo));
 
             p = await nav.Post(p, Boton(p, "grdCursos", titulo, "imgBtnSelect"));
             Assert.True(Abierto(p, "PanelCursos"));
@@ -158,6 +160,8 @@ namespace MiraTro.Tests
             string Lista(Pagina pg, string id) => Regex.Match(pg.Html, "<select[^>]*id=\"[^\"]*_" + id + "\".*?</select>", RegexOptions.Singleline).Value;
             Assert.Contains("value=\"" + curso + "\"", Lista(p, "ListBox1"));
             Assert.Equal("", Regex.Replace(Lista(p, "ListBox2"), "<[^>]*>|\\s", ""));
+            foreach (var boton in new[] { "LinkButton1", "LinkButton2" })
+                Assert.True(Abierto(await nav.Post(p, "ContentPlaceHolder1$" + boton), "panelCurUsu"));
 
             p = await nav.Post(p, "ContentPlaceHolder1$LinkButton1", new() { ["ListBox1"] = curso });
             Assert.True(Abierto(p, "panelCurUsu"));

@@ -74,6 +74,8 @@ namespace MiraTro.Admin
             {
 
             }
+            else
+                throw new Exception("No se pudo guardar la charla");
         }
         /// <summary>
         /// Evento de botones de opcion dentro de grid

@@ -59,6 +59,8 @@ namespace MiraTro.Admin
             {
 
             }
+            else
+                throw new Exception("No se pudo guardar el curso");
         }
         /// <summary>
         /// Boton dentro de grid

@@ -102,6 +102,8 @@ namespace MiraTro.Admin
             {
              
             }
+            else
+                throw new Exception("No se pudo confirmar el pago");
         }
 
     }

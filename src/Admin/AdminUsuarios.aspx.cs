@@ -9,7 +9,8 @@ namespace MiraTro.Admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            geUsuarios();
+            if (!IsPostBack)
+                geUsuarios();
         }
 
       
@@ -24,15 +25,15 @@ namespace MiraTro.Admin
             if (e.CommandName.Equals("detail"))
             {
                 int id = Convert.ToInt32(grdUsers.DataKeys[index].Value.ToString());
-                string idUsu = grdUsers.Rows[index].Cells[1].Text;
-                Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + idUsu);
+                string idUsu = HttpUtility.HtmlDecode(grdUsers.Rows[index].Cells[1].Text);
+                Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + HttpUtility.UrlEncode(idUsu));
             }
 
             if (e.CommandName.Equals("detail"))
             {
                 int id = Convert.ToInt32(grdUsers.DataKeys[index].Value.ToString());
-                string idUsu = grdUsers.Rows[index].Cells[1].Text;
-                Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + idUsu);
+                string idUsu = HttpUtility.HtmlDecode(grdUsers.Rows[index].Cells[1].Text);
+                Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + HttpUtility.UrlEncode(idUsu));
             }
         }
 

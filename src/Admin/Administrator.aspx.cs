@@ -150,7 +150,7 @@ namespace MiraTro.Admin
                     {
                         ImageButton button = control as ImageButton;
                         if (button != null && button.CommandName == "Delete")
-                            button.OnClientClick = "if (!confirm('Are you sure you want to delete this record?')) return;";
+                            button.OnClientClick = "if (!confirm('Are you sure you want to delete this record?')) return false;";
                     }
                 }
             }
@@ -279,7 +279,7 @@ namespace MiraTro.Admin
                     {
                         ImageButton button = control as ImageButton;
                         if (button != null && button.CommandName == "Delete")
-                            button.OnClientClick = "if (!confirm('Are you sure you want to delete this record?')) return;";
+                            button.OnClientClick = "if (!confirm('Are you sure you want to delete this record?')) return false;";
                     }
                 }
             }
@@ -477,6 +477,11 @@ namespace MiraTro.Admin
             Cursos oCur = new Cursos();
             Errores oErr = new Errores();
             oUsu.intUsuarioId = Convert.ToInt32(HiddenField7.Value);
+            if (ListBox1.SelectedValue == String.Empty)
+            {
+                ModalPopupExtender5.Show();
+                return;
+            }
             oCur.intCursoId = Convert.ToInt32(ListBox1.SelectedValue);
             oErr = db.insertRelCurUsu(oUsu, oCur);
             if (!oErr.bitError)
@@ -498,6 +503,11 @@ namespace MiraTro.Admin
             Cursos oCur = new Cursos();
             Errores oErr = new Errores();
             oUsu.intUsuarioId = Convert.ToInt32(HiddenField7.Value);
+            if (ListBox2.SelectedValue == String.Empty)
+            {
+                ModalPopupExtender5.Show();
+                return;
+            }
             oCur.intCursoId = Convert.ToInt32(ListBox2.SelectedValue);
             oErr = db.DeleteRelCurUsu(oUsu, oCur);
             if (!oErr.bitError)

@@ -95,7 +95,7 @@ namespace MiraTro.Admin
                 txtFcharla.Value = user.vchFecha;
                 txtDescCorta.Value = user.vchDescripcionCorta;
                 chkActivo.Checked = user.bitActivo;
-                lblVideo.InnerHtml = user.vchUrl;
+                lblVideo.InnerText = user.vchUrl;
                 this.player(user.vchUrl);
 
 

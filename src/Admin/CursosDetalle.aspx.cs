@@ -87,6 +87,8 @@ namespace MiraTro.Admin
             Clases.Add(oClases);
 
             eResult = dal.insertClase(Clases);
+            if (eResult.bitError)
+                throw new Exception("No se pudo agregar la clase");
 
 
         }

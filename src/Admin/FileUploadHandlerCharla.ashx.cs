@@ -19,7 +19,10 @@ namespace MiraTro.Admin
 
                     string fname = context.Server.MapPath("~/uploads/Charlas/" + Path.GetFileName(file.FileName));
 
-                    if (file.ContentType.ToString() == "video/mp4" || file.ContentType.ToString() == "video/x-msvideo" || file.ContentType.ToString() == "video/mpeg" || file.ContentType.ToString() == "video/quicktime")
+                    string extension = Path.GetExtension(fname).ToLower();
+
+                    if ((file.ContentType.ToString() == "video/mp4" || file.ContentType.ToString() == "video/x-msvideo" || file.ContentType.ToString() == "video/mpeg" || file.ContentType.ToString() == "video/quicktime")
+                        && (extension == ".mp4" || extension == ".mpg" || extension == ".mpeg" || extension == ".avi" || extension == ".mov"))
                         file.SaveAs(fname);
                     else
                     {

@@ -94,6 +94,8 @@ namespace MiraTro.Admin
             Data_objects.Errores eResult = new Data_objects.Errores();
 
             oUsuario.intUsuarioId = intUsuarioId;
+            if (ListBox1.SelectedValue == String.Empty)
+                return;
             ocurso.intCursoId = Convert.ToInt32(ListBox1.SelectedValue);
            
             eResult = dal.insertRelCurUsu(oUsuario, ocurso);
@@ -119,6 +121,8 @@ namespace MiraTro.Admin
             Data_objects.Errores eResult = new Data_objects.Errores();
 
             oUsuario.intUsuarioId = intUsuarioId;
+            if (ListBox2.SelectedValue == String.Empty)
+                return;
             ocurso.intCursoId = Convert.ToInt32(ListBox2.SelectedValue);
 
             eResult = dal.DeleteRelCurUsu(oUsuario, ocurso);
