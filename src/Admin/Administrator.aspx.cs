@@ -287,6 +287,10 @@ namespace MiraTro.Admin
 
         protected void btnAddCls_Click(object sender, EventArgs e)
         {
+            txtTitClase.Text = String.Empty;
+            txtDescClase.Text = String.Empty;
+            txtURLclase.Text = String.Empty;
+            chkActClase.Checked = false;
             btnAceptarCL.Text = "Guardar";
             ModalPopupExtender3.Show();
         }
