@@ -114,7 +114,7 @@ namespace MiraTro
 
             foreach (Data_objects.Charlas c in _charlaD)
             {
-                lblDescCharla.Text = c.vchDescripcionCorta.ToString();
+                lblDescCharla.Text = c.vchDescripcionCorta;
                 lblTitCharla.Text = c.vchTitulo;
             }
 

@@ -22,7 +22,6 @@ namespace MiraTro.Admin
         public void getPagos()
         {
             DataLayer db = new DataLayer();
-            Pagos oPagos = new Pagos();
 
             grdPagos.DataSource = db.get_AllPagos();
             grdPagos.DataBind();

@@ -49,7 +49,6 @@ namespace MiraTro.Admin
         public void geUsuarios()
         {
             var getDatos = new Data_objects.DataLayer();
-            var uUsuarios = new Data_objects.Charlas();
 
             grdUsers.DataSource = getDatos.get_AllUsers();
             grdUsers.DataBind();

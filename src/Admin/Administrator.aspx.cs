@@ -25,7 +25,6 @@ namespace MiraTro.Admin
 
         public void geUsuarios() {
             DataLayer db = new DataLayer();
-            Charlas oCh = new Charlas();
             grdUsers.DataSource = db.get_AllUsers();
             grdUsers.DataBind();
         }
@@ -52,7 +51,7 @@ namespace MiraTro.Admin
                 oCh.vchUrl = txtUrl.Text;
                 oCh.vchFecha = txtFcharla.Text;
                 oCh.vchDescripcionCorta = txtDescCorta.Text;
-                oCh.bitActivo = chkActivo.Checked ? true : false;
+                oCh.bitActivo = chkActivo.Checked;
                 lstCharlas.Add(oCh);
                 oErr = db.insertCharla(lstCharlas);
                 if (!oErr.bitError)
@@ -75,7 +74,7 @@ namespace MiraTro.Admin
                 oCh.vchUrl = txtUrl.Text;
                 oCh.vchFecha = txtFcharla.Text;
                 oCh.vchDescripcionCorta = txtDescCorta.Text;
-                oCh.bitActivo = chkActivo.Checked ? true : false;
+                oCh.bitActivo = chkActivo.Checked;
                 lstCharlas.Add(oCh);
                 oErr = db.UpdateCharla(lstCharlas);
                 if (!oErr.bitError)
@@ -101,7 +100,7 @@ namespace MiraTro.Admin
                 txtTitulo.Text = item.vchTitulo;
                 txtFcharla.Text = item.vchFecha;
                 txtDescCorta.Text = item.vchDescripcionCorta;
-                chkActivo.Checked = item.bitActivo ? true : false;
+                chkActivo.Checked = item.bitActivo;
                 txtUrl.Text = item.vchUrl;
             }
             btnAceptar.Text = "Actualizar";
@@ -182,7 +181,7 @@ namespace MiraTro.Admin
                 txtDesCurCorta.Text = item.vchDescripcionCorta;                
                 txtDesc.Text = item.vchDescripcion;
                 txtCosto.Text = item.decCosto.ToString();
-                chkCursoActivo.Checked = item.bitActivo ? true : false;
+                chkCursoActivo.Checked = item.bitActivo;
             }
             btnAceptarCr.Text = "Actualizar";
             ModalPopupExtender2.Show();
@@ -219,7 +218,7 @@ namespace MiraTro.Admin
                 oCur.vchDescripcionCorta = txtDesCurCorta.Text;
                 oCur.vchDescripcion = txtDesc.Text;
                 oCur.decCosto = Convert.ToDecimal(txtCosto.Text);
-                oCur.bitActivo = chkCursoActivo.Checked ? true : false;
+                oCur.bitActivo = chkCursoActivo.Checked;
                 lstCursos.Add(oCur);
                 oErr = db.insertCurso(lstCursos);
                 if (!oErr.bitError)
@@ -242,7 +241,7 @@ namespace MiraTro.Admin
                 oCur.vchDescripcionCorta = txtDesCurCorta.Text;
                 oCur.vchDescripcion = txtDesc.Text;
                 oCur.decCosto = Convert.ToDecimal(txtCosto.Text);
-                oCur.bitActivo = chkCursoActivo.Checked ? true : false;
+                oCur.bitActivo = chkCursoActivo.Checked;
                 lstCursos.Add(oCur);
                 oErr = db.UpdateCursos(lstCursos);
                 if (!oErr.bitError)
@@ -311,7 +310,7 @@ namespace MiraTro.Admin
                     txtTitClase.Text = item.vchTituloClase;
                     txtDescClase.Text = item.vchDescClase;
                     txtURLclase.Text = item.vchURLClase;
-                    chkActClase.Checked = item.bitActivo ? true : false;
+                    chkActClase.Checked = item.bitActivo;
                 }
             }
             btnAceptarCL.Text = "Actualizar";
@@ -333,7 +332,7 @@ namespace MiraTro.Admin
                 oCls.vchTituloClase = txtTitClase.Text;
                 oCls.vchDescClase = txtDescClase.Text;
                 oCls.vchURLClase = txtURLclase.Text;
-                oCls.bitActivo = chkActClase.Checked ? true : false;
+                oCls.bitActivo = chkActClase.Checked;
                 lstClases.Add(oCls);
                 oErr = db.insertClase(lstClases);
                 if (!oErr.bitError)
@@ -356,7 +355,7 @@ namespace MiraTro.Admin
                 oCls.vchTituloClase = txtTitClase.Text;
                 oCls.vchDescClase = txtDescClase.Text;
                 oCls.vchURLClase = txtURLclase.Text;
-                oCls.bitActivo = chkActClase.Checked ? true : false;
+                oCls.bitActivo = chkActClase.Checked;
                 lstClases.Add(oCls);
                 oErr = db.UpdateClases(lstClases);
                 if (!oErr.bitError)
@@ -389,7 +388,7 @@ namespace MiraTro.Admin
         {
             HiddenField3.Value = e.CommandArgument.ToString();
             getClases(Convert.ToInt32(e.CommandArgument));
-            lblCurso.Text = e.CommandName.ToString() ;
+            lblCurso.Text = e.CommandName;
         }
         #endregion
 
@@ -400,7 +399,7 @@ namespace MiraTro.Admin
             HiddenField4.Value = e.CommandArgument.ToString();
             DataLayer db = new DataLayer();
             Usuarios oUsu = new Usuarios();
-            oUsu.vchUsuario = e.CommandName.ToString();
+            oUsu.vchUsuario = e.CommandName;
             foreach (Usuarios item in db.get_UsuarioByUser(oUsu))
             {
                 txtUsuario.Text = item.vchUsuario;
@@ -408,7 +407,7 @@ namespace MiraTro.Admin
                 txtContrasena.Text = String.Empty;
                 TxtTelefono.Text = item.vchTelefono;
                 txtMovil.Text = item.vchMovil;
-                chkUserActivo.Checked = item.bitActivo ? true : false;
+                chkUserActivo.Checked = item.bitActivo;
             }
             btnAceptUsu.Text = "Actualizar";
             ModalPopupExtender4.Show();
@@ -427,7 +426,7 @@ namespace MiraTro.Admin
             oUsu.vchContrasena = txtContrasena.Text == String.Empty ? String.Empty : Contrasenas.Hash(txtContrasena.Text);
             oUsu.vchTelefono = TxtTelefono.Text;
             oUsu.vchMovil = txtMovil.Text;
-            oUsu.bitActivo = chkUserActivo.Checked ? true : false;
+            oUsu.bitActivo = chkUserActivo.Checked;
             lstUsu.Add(oUsu);
             oErr = db.UpdateUsuario(lstUsu);
             if (!oErr.bitError)

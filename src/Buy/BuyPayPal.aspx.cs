@@ -28,7 +28,7 @@ namespace MiraTro.Buy
 
             foreach (var bCurso in getDatos.get_Cursos_by_Id(uCurso))
             {
-                Costo = Convert.ToDecimal(bCurso.decCosto);
+                Costo = bCurso.decCosto;
             }
 
             this.redirect();

@@ -67,7 +67,7 @@ namespace MiraTro.Buy
 
                     foreach (var bCurso in new Data_objects.DataLayer().get_Cursos_by_Id(uCurso))
                     {
-                        bitMontoValido = Convert.ToDecimal(oPago.decMontoPago) == Convert.ToDecimal(bCurso.decCosto);
+                        bitMontoValido = oPago.decMontoPago == bCurso.decCosto;
                     }
 
                     if (bitMontoValido)

@@ -23,7 +23,6 @@ namespace MiraTro.Charlas
 
         protected void DataCharlas_ItemCommand(object source, DataListCommandEventArgs e)
         {
-            string id;
         }
 
         protected void LinkButton1_Click(object sender, EventArgs e)

@@ -23,7 +23,7 @@ namespace MiraTro.Cursos
         }
         public void Pay()
         {
-            if (Session[("Page")] != null)
+            if (Session["Page"] != null)
                 panelPay.Visible = true;
             else
                 panelPay.Visible = false;
@@ -41,7 +41,7 @@ namespace MiraTro.Cursos
             DataLayer d = new DataLayer();
             Cursos b = new Cursos();
             List<Cursos> Lista = d.get_Cursos(b);
-            IEnumerable<Cursos> consultaCursos = from Cursos lt in Lista
+            IEnumerable<Cursos> consultaCursos = from lt in Lista
                                                   where lt.intCursoId == intCurso
                                                   select lt;
                

@@ -11,7 +11,7 @@ namespace MiraTro.Users
         public string sVideo;
         protected void Page_Load(object sender, EventArgs e)
         {
-            sVideo = Convert.ToString(Request.QueryString["vchURLClase"]);
+            sVideo = Request.QueryString["vchURLClase"];
             player(sVideo);
         }
         public void player(string NameVideo)
