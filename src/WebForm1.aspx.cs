@@ -100,10 +100,10 @@ namespace MiraTro
 
         public void getCharlas()
         {
-            DataLayer user = new DataLayer();
+            DataLayer DL = new DataLayer();
             Data_objects.Charlas charlas = new Data_objects.Charlas();
             List<Data_objects.Charlas> _charla = new List<Data_objects.Charlas>();
-            _charla = user.get_Charlas(charlas);
+            _charla = DL.get_Charlas(charlas);
 
             DataCharlas.DataSource = _charla.Take(2);
             DataCharlas.DataBind();
@@ -121,9 +121,9 @@ namespace MiraTro
         }
         public void getCursos()
         {
-            DataLayer user = new DataLayer();
+            DataLayer DL = new DataLayer();
             Data_objects.Cursos _cursos = new Data_objects.Cursos();
-            DataCursos.DataSource = user.get_Cursos(_cursos);
+            DataCursos.DataSource = DL.get_Cursos(_cursos);
 
             DataCursos.DataBind();
         }

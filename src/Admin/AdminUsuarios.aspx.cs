@@ -10,7 +10,7 @@ namespace MiraTro.Admin
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
-                geUsuarios();
+                getUsuarios();
         }
 
       
@@ -46,7 +46,7 @@ namespace MiraTro.Admin
 
         }
 
-        public void geUsuarios()
+        public void getUsuarios()
         {
             var getDatos = new Data_objects.DataLayer();
 

@@ -19,11 +19,11 @@ namespace MiraTro.Admin
             {
                 getCharlas();
                 getCursos();
-                geUsuarios();
+                getUsuarios();
             }
         }
 
-        public void geUsuarios() {
+        public void getUsuarios() {
             DataLayer db = new DataLayer();
             grdUsers.DataSource = db.get_AllUsers();
             grdUsers.DataBind();
@@ -161,8 +161,8 @@ namespace MiraTro.Admin
         public void getCursos() 
         {
             DataLayer db = new DataLayer();
-            Cursos oCh = new Cursos();
-            grdCursos.DataSource = db.get_Cursos(oCh);
+            Cursos oCur = new Cursos();
+            grdCursos.DataSource = db.get_Cursos(oCur);
             grdCursos.DataBind();
 
         }
@@ -378,9 +378,9 @@ namespace MiraTro.Admin
             grdClases.DataBind();
 
             DataLayer db = new DataLayer();
-            Clases lstCur = new Clases();
-            lstCur.intCursoId = idCurso;
-            grdClases.DataSource = db.get_Clases(lstCur);
+            Clases oCls = new Clases();
+            oCls.intCursoId = idCurso;
+            grdClases.DataSource = db.get_Clases(oCls);
             grdClases.DataBind();
         }
 
@@ -432,7 +432,7 @@ namespace MiraTro.Admin
             if (!oErr.bitError)
             {
                 ModalPopupExtender4.Hide();
-                geUsuarios();
+                getUsuarios();
             }
         }
         #endregion

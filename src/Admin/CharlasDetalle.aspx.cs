@@ -82,21 +82,21 @@ namespace MiraTro.Admin
         {
 
             Data_objects.DataLayer getDatos = new Data_objects.DataLayer();
-            var uUsuarios = new Data_objects.Charlas();
+            var uCharla = new Data_objects.Charlas();
 
-            uUsuarios.intCharlaId = idCharla;
+            uCharla.intCharlaId = idCharla;
 
-            foreach (var user in getDatos.get_Charlas_by_Id(uUsuarios))
+            foreach (var charla in getDatos.get_Charlas_by_Id(uCharla))
             {
                
 
 
-                txtTitulo.Value = user.vchTitulo;
-                txtFcharla.Value = user.vchFecha;
-                txtDescCorta.Value = user.vchDescripcionCorta;
-                chkActivo.Checked = user.bitActivo;
-                lblVideo.InnerText = user.vchUrl;
-                this.player(user.vchUrl);
+                txtTitulo.Value = charla.vchTitulo;
+                txtFcharla.Value = charla.vchFecha;
+                txtDescCorta.Value = charla.vchDescripcionCorta;
+                chkActivo.Checked = charla.bitActivo;
+                lblVideo.InnerText = charla.vchUrl;
+                this.player(charla.vchUrl);
 
 
             }

@@ -17,7 +17,7 @@ namespace MiraTro.Admin
             intUsuarioId = Convert.ToInt32(Request.QueryString["idUsuario"]);
             vchUsuario =Request.QueryString["vchUsuario"];
 
-            this.getUsuaro(vchUsuario);
+            this.getUsuario(vchUsuario);
             var oUsu = new Data_objects.Usuarios();
             oUsu.intUsuarioId = intUsuarioId;
 
@@ -56,13 +56,13 @@ namespace MiraTro.Admin
         
 
 
-        public void getUsuaro(string UsuarioId) 
+        public void getUsuario(string Usuario) 
         {
 
             Data_objects.DataLayer getDatos = new Data_objects.DataLayer();
             var uUsuarios = new Data_objects.Usuarios();
 
-            uUsuarios.vchUsuario = UsuarioId;
+            uUsuarios.vchUsuario = Usuario;
 
             foreach (var user in getDatos.get_UsuarioByUser(uUsuarios))
             {

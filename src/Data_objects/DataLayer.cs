@@ -141,7 +141,7 @@ namespace MiraTro.Data_objects
             return lstCharlas;
         }
  
-        public List<Cursos> get_Cursos_by_Id(Cursos ObjCharlas)
+        public List<Cursos> get_Cursos_by_Id(Cursos ObjCursos)
         {
             string strConnection = ConfigurationManager.ConnectionStrings["BrabeLia"].ConnectionString;
             string strsql = "stp_getCursoBy_Id";
@@ -153,7 +153,7 @@ namespace MiraTro.Data_objects
             command.CommandType = CommandType.StoredProcedure;
             command.Connection = conn;
             command.Parameters.Add("@intCursoId", SqlDbType.Int);
-            command.Parameters["@intCursoId"].Value = ObjCharlas.intCursoId;
+            command.Parameters["@intCursoId"].Value = ObjCursos.intCursoId;
             conn.Open();
             SqlDataReader res = command.ExecuteReader();
             while (res.Read())
@@ -272,7 +272,7 @@ namespace MiraTro.Data_objects
             return objError;
         }
 
-        public Errores DeleteClase(List<Clases> lstCursos)
+        public Errores DeleteClase(List<Clases> lstClases)
         {
             Errores objError = new Errores();
             string strConnection = ConfigurationManager.ConnectionStrings["BrabeLia"].ConnectionString;
@@ -286,7 +286,7 @@ namespace MiraTro.Data_objects
                 command.Connection = conn;
                 command.Parameters.Add("@intClaseID", SqlDbType.Int);
                 conn.Open();
-                foreach (Clases objClases in lstCursos)
+                foreach (Clases objClases in lstClases)
                 {
                     command.Parameters["@intClaseID"].Value = objClases.intClaseID;
                     command.ExecuteNonQuery();
@@ -630,7 +630,7 @@ namespace MiraTro.Data_objects
             return lstPagos;
         }
 
-        public List<Pagos> get_AllPagos_byUsusario(Pagos pago)
+        public List<Pagos> get_AllPagos_byUsuario(Pagos pago)
         {
             string strConnection = ConfigurationManager.ConnectionStrings["BrabeLia"].ConnectionString;
             string strsql = "stp_get_Pagos_Detalle_By_User";

@@ -34,7 +34,7 @@ namespace MiraTro.Users
 
         public void getClases(int idCurso)
         {
-            DataLayer user = new DataLayer();
+            DataLayer DL = new DataLayer();
             Clases _clases = new Clases();
             _clases.intCursoId = idCurso;
             Int32 mes = DateTime.Now.Month;
@@ -43,7 +43,7 @@ namespace MiraTro.Users
             DateTime fPrincipioMes = Convert.ToDateTime(diaInicial + "/" + mes + "/" + year);
 
             List<Clases> _clase = new List<Clases>();
-            _clase = user.get_Clases(_clases);
+            _clase = DL.get_Clases(_clases);
 
             var _clas = from c in _clase
                         where Convert.ToDateTime(c.datFalta) > fPrincipioMes

@@ -15,10 +15,10 @@ namespace MiraTro.Users
 
         public void getCursosUsuario()
         {
-            DataLayer user = new DataLayer();
+            DataLayer DL = new DataLayer();
             Usuarios _user = new Usuarios();
             _user.intUsuarioId = Convert.ToInt32(Session["idUsuario"]);
-            DataCursos.DataSource = user.get_Cursos_by_User(_user);
+            DataCursos.DataSource = DL.get_Cursos_by_User(_user);
 
             DataCursos.DataBind();
 
