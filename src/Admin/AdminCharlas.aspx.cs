@@ -91,11 +91,6 @@ namespace MiraTro.Admin
                 int idCharla = Convert.ToInt32(grdCharlas.DataKeys[rowIndex].Value.ToString());
                 Response.Redirect("CharlasDetalle.aspx?idCharla=" + idCharla);
             }
-            if (e.CommandName.Equals("detail"))
-            {
-                int idCharla = Convert.ToInt32(grdCharlas.DataKeys[rowIndex].Value.ToString());
-                Response.Redirect("CharlasDetalle.aspx?idCharla=" + idCharla);
-            }
 
 
         }

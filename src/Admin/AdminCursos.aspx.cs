@@ -76,11 +76,6 @@ namespace MiraTro.Admin
                 int idCurso = Convert.ToInt32(grdCursos.DataKeys[rowIndex].Value.ToString());
                 Response.Redirect("CursosDetalle.aspx?idCurso=" + idCurso);
             }
-            if (e.CommandName.Equals("detail"))
-            {
-                int idCurso = Convert.ToInt32(grdCursos.DataKeys[rowIndex].Value.ToString());
-                Response.Redirect("CursosDetalle.aspx?idCurso=" + idCurso);
-            }
         }
         /// <summary>
         /// Validacion de borrado

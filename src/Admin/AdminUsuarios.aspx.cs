@@ -28,13 +28,6 @@ namespace MiraTro.Admin
                 string idUsu = HttpUtility.HtmlDecode(grdUsers.Rows[index].Cells[1].Text);
                 Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + HttpUtility.UrlEncode(idUsu));
             }
-
-            if (e.CommandName.Equals("detail"))
-            {
-                int id = Convert.ToInt32(grdUsers.DataKeys[index].Value.ToString());
-                string idUsu = HttpUtility.HtmlDecode(grdUsers.Rows[index].Cells[1].Text);
-                Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + HttpUtility.UrlEncode(idUsu));
-            }
         }
 
         protected void grdUsers_RowDeleting(object sender, GridViewDeleteEventArgs e)
