@@ -25,8 +25,8 @@ namespace MiraTro.Admin
             if (e.CommandName.Equals("detail"))
             {
                 int id = Convert.ToInt32(grdUsers.DataKeys[index].Value.ToString());
-                string idUsu = HttpUtility.HtmlDecode(grdUsers.Rows[index].Cells[1].Text);
-                Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + HttpUtility.UrlEncode(idUsu));
+                string vchUsuario = HttpUtility.HtmlDecode(grdUsers.Rows[index].Cells[1].Text);
+                Response.Redirect("UsuarioDetalle.aspx?idUsuario=" + id + "&vchUsuario=" + HttpUtility.UrlEncode(vchUsuario));
             }
         }
 
